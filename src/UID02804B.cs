@@ -76,9 +76,9 @@ namespace Ixlelin.UserPanel
                     _XEventArgs.Data["LOOKUP_COLUMN_NAME"] = "DO_DT";
 
                     _UID02804BV.ZZPanels["UID02804B", "lookup"] = _UID02804BV.ZZLookup;
-                    // Here the column slot receives the lookup text itself, not a column name. On
-                    // ACTIVETAB that text is restored into ZZWebOption.
-                    _UID02804BV.ZZPanels["UID02804B", "column"] = _UID02804BV.ZZLookup;
+                    // The column slot keeps the DO_DT column that was searched, which ACTIVETAB
+                    // restores into ZZWebOption.
+                    _UID02804BV.ZZPanels["UID02804B", "column"] = "DO_DT";
                 }
             }
             else if (cDefined_Code == "PICKUP")
@@ -101,7 +101,7 @@ namespace Ixlelin.UserPanel
 				_UID02804BV.ZZLookup = _UID02804BV.ZZPanels["UID02804B", "lookup"];
 				_UID02804BV.ZZWebOption = _UID02804BV.ZZPanels["UID02804B", "column"];
 				_UID02804BV.ZZEventStage = _UID02804BV.ZZPanels["UID02804B", "stage"];
-				oWebWxfPanel.VIEW_STATUS = _UID02804BV.ZZPanels.getVContexts("UID02804B", "view_status");
+				_UID02804BV.ZZWxfPanel.VIEW_STATUS = _UID02804BV.ZZPanels.getVContexts("UID02804B", "view_status");
 
 				oSource.DO_NO = _UID02804BV.ZZPanels["UID02804A", "XDO_NO"];
 			}

@@ -900,6 +900,16 @@ namespace Ixlelin.UserPanel
             }
         }
         /// <summary>
+        /// The grid that Render draws, so a view status restored on ACTIVETAB reaches it.
+        /// </summary>
+        public WebCellsPanel ZZWxfPanel
+        {
+            get
+            {
+                return _WebCellsPanel;
+            }
+        }
+        /// <summary>
         /// OnInit replaces this with the tab's panels, so a value set before OnInit is lost.
         /// </summary>
         public WebPanels ZZPanels

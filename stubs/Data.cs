@@ -6,6 +6,8 @@ using System.Globalization;
 using System.Linq;
 using Dot.StreamObject;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("UID02804B.Tests")]
+
 namespace Ixlelin.Framework.Data
 {
     /// <summary>Reads a query definition (ZZUSQL: USQL_CODE, SQL_TEXT) into a ZZQLite.</summary>

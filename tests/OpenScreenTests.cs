@@ -40,7 +40,7 @@ namespace UID02804B.Tests
             string cHtml = Get("ZZLiveBlock=NOBODY");
             Assert.Contains("<li>UID02804B: you may not open this screen </li>", cHtml);
             Assert.Equal("", Field(cHtml, "Txt_DORDTLM_DO_DT"));
-            Assert.Contains("value=\"RETRIEVE:NEXT\" formaction=\"?ZZEventStatus=VIEW\" disabled=\"disabled\"", cHtml);
+            Assert.Contains("value=\"RETRIEVE\" formaction=\"?ZZEventStatus=UPDATE\" disabled=\"disabled\"", cHtml);
         }
 
         [Fact]

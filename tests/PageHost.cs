@@ -1,8 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.Hosting;
+using Dot.StreamObject;
+using Ixlelin.Framework.Business;
+using Ixlelin.Framework.Util;
+using Ixlelin.UserPanel;
 using Mono.Data.Sqlite;
 using Xunit;
 
@@ -34,6 +40,23 @@ namespace UID02804B.Tests
             StringWriter oWriter = new StringWriter();
             HttpRuntime.ProcessRequest(new SimpleWorkerRequest("UID02804B.ashx", cQuery, oWriter));
             return oWriter.ToString();
+        }
+
+        /// <summary>The model's Search on column/value pair T1/V1: the exceptions, then each row's DO_DT, ITEM_NO and PK_DATA.</summary>
+        public string[] Search(string cLogon, string cColumn, string cValue, int iTop)
+        {
+            UID02804BM oModel = new UID02804BM();
+            oModel.Trans = new StreamContext(ZZGeneral.DbName());
+            oModel.ZZLOGON_ID = cLogon;
+            oModel.Initialize();
+            XEventArgs oArgs = new XEventArgs();
+            oArgs.Top = iTop;
+            oArgs.Data["T1"] = cColumn;
+            oArgs.Data["V1"] = cValue;
+            UID02804BE oEntity = oModel.Search(oArgs, new UID02804BE());
+            oModel.Trans.Close();
+            return oEntity.Exceptions.Select(e => e.Logistic)
+                .Concat(oEntity.Wxf.Rows.Select(r => r["DO_DT"] + " " + r["ITEM_NO"] + " " + r["PK_DATA"])).ToArray();
         }
 
         public string Exec(string cSql)
@@ -92,6 +115,32 @@ namespace UID02804B.Tests
         protected string Get(string cQuery)
         {
             return Site.Host.Get(cQuery);
+        }
+
+        /// <summary>Posts every field of the page as a browser would, with the given "name=value" changes.</summary>
+        protected string Post(string cHtml, params string[] cChanges)
+        {
+            List<string> oFields = new List<string>();
+            foreach (Match oMatch in Regex.Matches(cHtml, "<input type=\"(?:hidden|text|date)\" name=\"([^\"]*)\" value=\"([^\"]*)\"|<textarea name=\"([^\"]*)\"[^>]*>([^<]*)<|<select name=\"([^\"]*)\">(?:(?!</select>).)*?(?:value=\"([^\"]*)\" selected|</select>)"))
+            {
+                int iGroup = oMatch.Groups[1].Success ? 1 : oMatch.Groups[3].Success ? 3 : 5;
+                oFields.Add(oMatch.Groups[iGroup].Value + "=" + HttpUtility.UrlEncode(HttpUtility.HtmlDecode(oMatch.Groups[iGroup + 1].Value)));
+            }
+            List<string> oNames = cChanges.Select(c => c.Split('=')[0]).ToList();
+            return Get(string.Join("&", oFields.Where(f => !oNames.Contains(f.Split('=')[0]))
+                .Concat(cChanges.Select(c => c.Split('=')[0] + "=" + HttpUtility.UrlEncode(c.Substring(c.IndexOf('=') + 1))))));
+        }
+
+        /// <summary>Clicks the first enabled button whose tag contains the selector.</summary>
+        protected string Click(string cHtml, string cSelector, params string[] cChanges)
+        {
+            Match oButton = Regex.Matches(cHtml, "<button type=\"submit\" name=\"([^\"]*)\" value=\"([^\"]*)\"(?: formaction=\"\\?([^\"]*)\")?( disabled)?").Cast<Match>()
+                .First(m => m.Value.Contains(cSelector));
+            Assert.False(oButton.Groups[4].Success, cSelector + " is disabled");
+            List<string> oPosted = HttpUtility.HtmlDecode(oButton.Groups[3].Value).Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries)
+                .Select(HttpUtility.UrlDecode).ToList();
+            oPosted.Add(oButton.Groups[1].Value + "=" + oButton.Groups[2].Value);
+            return Post(cHtml, oPosted.Concat(cChanges).ToArray());
         }
 
         /// <summary>The value of a posted field (input or textarea) on the page.</summary>
