@@ -71,15 +71,16 @@ namespace UID02804B.Tests
         }
     }
 
-    public class SiteFixture
+    public class SiteFixture : IDisposable
     {
         public PageHost Host;
         private string _Sql;
+        private string _Root;
 
         public SiteFixture()
         {
             string cRepo = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
-            string cRoot = Path.Combine(Path.GetTempPath(), "uid02804b-" + Guid.NewGuid().ToString("N"));
+            string cRoot = _Root = Path.Combine(Path.GetTempPath(), "uid02804b-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(cRoot, "bin"));
             Directory.CreateDirectory(Path.Combine(cRoot, "App_Data"));
             File.Copy(Path.Combine(cRepo, "Web.config"), Path.Combine(cRoot, "Web.config"));
@@ -94,6 +95,11 @@ namespace UID02804B.Tests
         public void Reset()
         {
             Host.Reset(_Sql);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_Root, true);
         }
     }
 
