@@ -23,6 +23,21 @@ namespace Ixlelin.Framework.Data
         {
             string cSql = Trans.Query("SELECT SQL_TEXT FROM ZZUSQL WHERE USQL_CODE = @p0", cUSQL_CODE)[0]["SQL_TEXT"];
             oZZQLite = new ZZQLite(Trans, cSql, Restrict);
+            // Keeps to the block's user: no rows without ACCESS on UID_CODE, else only the rows of
+            // the user's security codes for the query's table.
+            string cLogon = XLiveManagement.Block(Trans, ZZLiveBlock).getValue("LOGON_ID");
+            if (!new ZZDocsPermission { Trans = Trans }.AccessRight(UID_CODE, cLogon, "ACCESS"))
+            {
+                oZZQLite.AddWhere("1 = 0");
+                return;
+            }
+            string cTable = oZZQLite.AttributeMappings[0].TableName;
+            ZZDataPermission oData = new ZZDataPermission { Trans = Trans, ZZLOGON_ID = cLogon, TABLE_NAME = cTable };
+            oData.DataAccessRight();
+            for (int i = 1; i <= 6; i++)
+            {
+                oZZQLite.AddSimpleWhereClause(cTable + ".ZSECURITY_CODE" + i, oData.ACCESS_AUTH["SECURITY_CODE" + i]);
+            }
         }
     }
 
@@ -67,6 +82,11 @@ namespace Ixlelin.Framework.Data
         internal void AddSimpleWhereClause(string cColumn, string cValue)
         {
             if (cValue != "") _Where.Add(cColumn + " = " + Value(cValue));
+        }
+
+        internal void AddWhere(string cClause)
+        {
+            _Where.Add(cClause);
         }
 
         public void Make()

@@ -143,7 +143,7 @@ namespace Ixlelin.Framework
         }
     }
 
-    /// <summary>Defaults of table ZZDEFAULT: used only when the current value is empty.</summary>
+    /// <summary>Defaults of table ZZDEFAULT: a column with a row there takes its value; others keep theirs.</summary>
     public class ZZDefault
     {
         private XConvert _Convert = new XConvert();
@@ -152,30 +152,31 @@ namespace Ixlelin.Framework
         public string ZZLOGON_ID { get; set; }
         public StreamContext Trans { get; set; }
 
-        private string Value(string cColumn)
+        /// <summary>The column's default, converted, when it has a row in ZZDEFAULT; else the current value.</summary>
+        private T Value<T>(string cColumn, T oValue, Func<string, T> oConvert)
         {
             List<VContexts> oRows = Trans.Query("SELECT DEFAULT_VALUE FROM ZZDEFAULT WHERE UID_CODE = @p0 AND COLUMN_NAME = @p1", UID_CODE, cColumn);
-            return oRows.Count > 0 ? oRows[0]["DEFAULT_VALUE"] : "";
+            return oRows.Count > 0 ? oConvert(oRows[0]["DEFAULT_VALUE"]) : oValue;
         }
 
         public string getDefault(string cColumn, string cValue)
         {
-            return cValue != "" ? cValue : Value(cColumn);
+            return Value(cColumn, cValue, c => c);
         }
 
         public int getDefault(string cColumn, int iValue)
         {
-            return iValue != 0 ? iValue : _Convert.ToInt(Value(cColumn));
+            return Value(cColumn, iValue, _Convert.ToInt);
         }
 
         public decimal getDefault(string cColumn, decimal dValue)
         {
-            return dValue != 0 ? dValue : _Convert.ToDecimal(Value(cColumn));
+            return Value(cColumn, dValue, _Convert.ToDecimal);
         }
 
         public DateTime getDefault(string cColumn, DateTime dValue)
         {
-            return dValue != DateTime.MinValue ? dValue : _Convert.ToDateTime(Value(cColumn));
+            return Value(cColumn, dValue, _Convert.ToDateTime);
         }
     }
 
@@ -218,9 +219,14 @@ namespace Ixlelin.Framework
         {
             get
             {
-                return new StreamContext(DbName).Query("SELECT LOGON_ID, LOGON_LANG FROM ZZLIVEBLOCK WHERE BLOCK_ID = @p0", cBlock)
-                    .FirstOrDefault() ?? new VContexts();
+                return Block(new StreamContext(DbName), cBlock);
             }
+        }
+
+        internal static VContexts Block(StreamContext oTrans, string cBlock)
+        {
+            return oTrans.Query("SELECT LOGON_ID, LOGON_LANG FROM ZZLIVEBLOCK WHERE BLOCK_ID = @p0", cBlock ?? "")
+                .FirstOrDefault() ?? new VContexts();
         }
     }
 

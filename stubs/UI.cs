@@ -397,6 +397,7 @@ namespace Ixlelin.Framework.UI
             ZZSQLStatement oStatement = new ZZSQLStatement();
             oStatement.Trans = Trans;
             oStatement.UID_CODE = UID_CODE;
+            oStatement.ZZLiveBlock = Util.ZZGeneral.XRequest("ZZLiveBlock");
             oStatement.Process(USQL_CODE);
             ZZQLite oQuery = oStatement.oZZQLite;
             _Clauses.ForEach(c => c(oQuery));
@@ -497,7 +498,7 @@ namespace Ixlelin.Framework.UI
             ZZCaptions oCaptions = new ZZCaptions();
             oCaptions.DbName = DbName;
             oCaptions.LoadCaption();
-            StringBuilder oHtml = new StringBuilder("<!DOCTYPE html>\n<html><head><meta charset=\"utf-8\"/><title>" + UID_CODE + "</title></head><body>");
+            StringBuilder oHtml = new StringBuilder("<!DOCTYPE html>\n<html><head><meta charset=\"utf-8\"/><title>" + UID_CODE + "</title><style>tr.current{font-weight:bold}</style></head><body>");
             oHtml.Append("<form method=\"post\" action=\"" + Html.Attr(HttpContext.Current.Request.Path) + "\">");
             foreach (string cKey in StatusKeys) oHtml.Append(Html.Hidden(cKey, WindowsStatus[cKey]));
             oHtml.Append(Html.Hidden("IsPostBack", "1"));

@@ -85,7 +85,7 @@ namespace UID02804B.Tests
             Assert.Contains("<select name=\"Txt_Quick_Field\"><option value=\"\"></option><option value=\"DORDTLM.DO_NO\">", cHtml);
             string cFound = Click(cHtml, "RETRIEVE:LOOKUP", "Txt_Quick_Field=DORDTLM.ITEM_NO", "Txt_Quick_Lookup=P-200");
             Assert.Equal("DO00010002", Shown(cFound));
-            Assert.Contains("<td>DO00020002", cFound);
+            Assert.Contains("<td>DO00010002", cFound);
             Assert.DoesNotContain("<td>DO00020001", cFound);
             Assert.Equal("DORDTLM.ITEM_NO", Field(cFound, "PNL.UID02804B.column"));
             Assert.Equal("DO00010001", Shown(Click(cHtml, "RETRIEVE:LOOKUP", "Txt_Quick_Field=DORDTLM.DO_DT_RMKS", "Txt_Quick_Lookup=P-200")));
@@ -104,6 +104,16 @@ namespace UID02804B.Tests
             Assert.Equal("DO00020001", Shown(cPicked));
             Assert.Equal("Steel bolt M8", Field(cPicked, "Txt_VARIABLE_ITEM_NAME01"));
             Assert.Contains("<tr class=\"current\"><td><button type=\"submit\" name=\"ZZEventArgs\" value=\"RETRIEVE:PICKUP\" formaction=\"?ZZEventStatus=VIEW&amp;ZZEventOpts=RE9fRFQ9RE8wMDAyMDAwMQ%3d%3d\">", cPicked);
+        }
+
+        [Fact]
+        public void TheGridListsOnlyTheLinesTheUserMaySee()
+        {
+            string cHtml = Get("ZZLiveBlock=DEMO");
+            Assert.Contains("<td>DO00020001", cHtml);
+            Assert.DoesNotContain("<td>DO00020002", cHtml);
+            Assert.Contains("<td>DO00020002", Get("ZZLiveBlock=VIEW"));
+            Assert.DoesNotContain("RETRIEVE:PICKUP", Get("ZZLiveBlock=NOBODY"));
         }
 
         [Fact]
@@ -153,11 +163,12 @@ namespace UID02804B.Tests
         [Fact]
         public void TheModelsSearchFillsTheGridOfMatchingRows()
         {
-            string[] cRows = Site.Host.Search("ADMIN", "DORDTLM.ITEM_NO", "P-200", 5);
-            Assert.Equal(new[] { "DO00010002 P-200 " + ZZGeneral.Base64Encoder("DO_DT=DO00010002"), "DO00020002 P-200 " + ZZGeneral.Base64Encoder("DO_DT=DO00020002") }, cRows);
-            Assert.Single(Site.Host.Search("ADMIN", "DORDTLM.ITEM_NO", "P-200", 0));
-            Assert.Equal(4, Site.Host.Search("ADMIN", "", "", 20).Length);
-            Assert.Equal(new[] { "NotAccessRight" }, Site.Host.Search("NOBODY", "", "", 5));
+            string[] cRows = Site.Host.Search("DEMO", "ADMIN", "DORDTLM.ITEM_NO", "P-100", 5);
+            Assert.Equal(new[] { "DO00010001 P-100 " + ZZGeneral.Base64Encoder("DO_DT=DO00010001"), "DO00020001 P-100 " + ZZGeneral.Base64Encoder("DO_DT=DO00020001") }, cRows);
+            Assert.Single(Site.Host.Search("DEMO", "ADMIN", "DORDTLM.ITEM_NO", "P-100", 0));
+            Assert.Equal(3, Site.Host.Search("DEMO", "ADMIN", "", "", 20).Length);
+            Assert.Equal(4, Site.Host.Search("VIEW", "VIEWER", "", "", 20).Length);
+            Assert.Equal(new[] { "NotAccessRight" }, Site.Host.Search("NOBODY", "NOBODY", "", "", 5));
         }
     }
 }

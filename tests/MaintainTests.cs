@@ -20,17 +20,20 @@ namespace UID02804B.Tests
         }
 
         [Fact]
-        public void NewFillsDefaultsAndTheSalesOrderLine()
+        public void NewOnTheShownLineFillsDefaultsAndLooksUpItsSalesOrderLine()
         {
-            string cHtml = NewLine();
+            string cOpen = Get("ZZLiveBlock=DEMO");
+            Site.Host.Exec("UPDATE SORDTLM SET ITEM_NO = 'P-300' WHERE SO_DT = 'SO00010001'");
+            string cHtml = Click(cOpen, "value=\"DEFAULT\"");
             Assert.Equal("ADDNEW", Field(cHtml, "ZZVIEW_STATUS_CODE"));
-            Assert.Equal("P-200", Field(cHtml, "Txt_DORDTLM_ITEM_NO"));
+            Assert.Equal("P-300", Field(cHtml, "Txt_DORDTLM_ITEM_NO"));
             Assert.Equal("SO0001", Field(cHtml, "Txt_DORDTLM_SO_NO"));
-            Assert.Equal("Hex nut M8", Field(cHtml, "Txt_VARIABLE_ITEM_NAME01"));
-            Assert.Equal("Zinc plated", Field(cHtml, "Txt_VARIABLE_ITEM_NAME02"));
+            Assert.Equal("Washer 8 mm", Field(cHtml, "Txt_VARIABLE_ITEM_NAME01"));
+            Assert.Equal("Stainless", Field(cHtml, "Txt_VARIABLE_ITEM_NAME02"));
             Assert.Equal("1", Field(cHtml, "Txt_DORDTLM_DO_REQ_QTY"));
             Assert.Equal("Standard delivery", Field(cHtml, "Txt_DORDTLM_DO_DT_RMKS"));
-            Assert.Contains("name=\"Txt_DORDTLM_SO_DT\" value=\"SO00010002\" maxlength=\"16\"/>", cHtml);
+            Assert.Equal("2026-12-20", Field(cHtml, "Txt_DORDTLM_DO_REQ_DATE"));
+            Assert.Contains("name=\"Txt_DORDTLM_SO_DT\" value=\"SO00010001\" maxlength=\"16\"/>", cHtml);
         }
 
         [Fact]

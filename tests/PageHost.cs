@@ -42,11 +42,12 @@ namespace UID02804B.Tests
             return oWriter.ToString();
         }
 
-        /// <summary>The model's Search on column/value pair T1/V1: the exceptions, then each row's DO_DT, ITEM_NO and PK_DATA.</summary>
-        public string[] Search(string cLogon, string cColumn, string cValue, int iTop)
+        /// <summary>The model's Search for a block's user on column/value pair T1/V1: the exceptions, then each row's DO_DT, ITEM_NO and PK_DATA.</summary>
+        public string[] Search(string cBlock, string cLogon, string cColumn, string cValue, int iTop)
         {
             UID02804BM oModel = new UID02804BM();
             oModel.Trans = new StreamContext(ZZGeneral.DbName());
+            oModel.ZZLiveBlock = cBlock;
             oModel.ZZLOGON_ID = cLogon;
             oModel.Initialize();
             XEventArgs oArgs = new XEventArgs();
