@@ -83,8 +83,8 @@ namespace Ixlelin.UserPanel
             }
             else if (cDefined_Code == "PICKUP")
             {
-                // ZZEventOpts holds pairs such as "DO_DT=<value>" separated by '|', with the
-                // values Base64-encoded. This matches the format PK_DATA produces, so a picked
+                // ZZEventOpts holds pairs such as "DO_DT=<value>" separated by '|', each pair
+                // Base64-encoded whole. This matches the format PK_DATA produces, so a picked
                 // row's key is read back the same way it was written.
                 Spliter oEventArgs = new Spliter(_UID02804BV.ZZEventOpts);
                 oEventArgs.Separator = '|';
@@ -288,21 +288,22 @@ namespace Ixlelin.UserPanel
             }
             catch (Exception e)
             {
+                _UID02804BV.Exceptions.Add(new LogisticException("UID02804B", e.GetType().Name, e.Message));
                 ZZTrace.Error(ZFILE_NAME, e);
                 try
                 {
                     Trans.RollBack();
                 }
-                catch (Exception)
+                catch (Exception eRollBack)
                 {
+                    ZZTrace.Error(ZFILE_NAME, eRollBack);
                 }
             }
             finally
             {
                 // Close always runs, whether the handler committed, rolled back or threw. If the
-                // StreamContext constructor itself threw, Trans may not hold this request's
-                // context at this point.
-                Trans.Close();
+                // StreamContext constructor itself threw, there is no context to close.
+                if (Trans != null) Trans.Close();
                 ZZTrace.Debug(ZFILE_NAME, "Finally");
             }
         }

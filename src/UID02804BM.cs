@@ -356,7 +356,7 @@ namespace Ixlelin.UserPanel
 
             QueryRows objQueryRows = new QueryRows(Trans);
             objQueryRows.CommandText = objZZQLite.SQLStatement;
-            objQueryRows.Top = 10;
+            objQueryRows.Top = objZZSQL.Restrict;
             objQueryRows.Open();
 
             Wxf objWxf = new Wxf();
@@ -920,6 +920,7 @@ namespace Ixlelin.UserPanel
             objRetrieveEntity = new CriteriaRetrieve(typeof(DORDTLMEntity));
             objCondition = objRetrieveEntity.NewCondition();
             objCondition.Equals("DO_DT", _Entity.DO_DT);
+            _DataPermission.TABLE_NAME = "DORDTLM";
             _DataPermission.UpdateCondition(objCondition);
             EntityObject objEntity = Trans.RetrieveEntity(objRetrieveEntity);
             if (!(objEntity == null))

@@ -169,6 +169,8 @@ namespace UID02804B.Tests
             Assert.Equal(3, Site.Host.Search("DEMO", "ADMIN", "", "", 20).Length);
             Assert.Equal(4, Site.Host.Search("VIEW", "VIEWER", "", "", 20).Length);
             Assert.Equal(new[] { "NotAccessRight" }, Site.Host.Search("NOBODY", "NOBODY", "", "", 5));
+            Site.Host.Exec(ExtraLines);
+            Assert.Equal(21, Site.Host.Search("DEMO", "ADMIN", "", "", 20).Length);
         }
     }
 }

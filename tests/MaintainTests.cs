@@ -77,6 +77,8 @@ namespace UID02804B.Tests
             Assert.Equal("80|Afternoon slot|ADMIN|1", Row("DO00010001", "DO_REQ_QTY||'|'||DO_DT_RMKS||'|'||ZCHG_USER||'|'||(ZCHG_DATE IS NOT NULL)"));
 
             Assert.Contains("<li>DO_DT: was not found </li>", Click(cHtml, "value=\"UPDATE\"", "Txt_DORDTLM_DO_DT=DO00019999"));
+            Site.Host.Exec("UPDATE DORDTLM SET ZSECURITY_CODE1 = 'BR' WHERE DO_DT = 'DO00010001'");
+            Assert.Contains("<li>DO_DT: was not found </li>", Click(cHtml, "value=\"UPDATE\"", "Txt_DORDTLM_DO_REQ_QTY=90"));
             Assert.Contains("<li>UID02804B: you may not change lines </li>", Click(Get("ZZLiveBlock=VIEW"), "value=\"UPDATE\"", "Txt_DORDTLM_DO_REQ_QTY=1"));
             Assert.Equal("80", Row("DO00010001", "DO_REQ_QTY"));
         }
