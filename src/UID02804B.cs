@@ -86,13 +86,13 @@ namespace Ixlelin.UserPanel
                 // ZZEventOpts holds pairs such as "DO_DT=<value>" separated by '|', each pair
                 // Base64-encoded whole. This matches the format PK_DATA produces, so a picked
                 // row's key is read back the same way it was written.
-                Spliter oEventArgs = new Spliter(_UID02804BV.ZZEventOpts);
-                oEventArgs.Separator = '|';
-                oEventArgs.Separatorb = '=';
-                oEventArgs.DecodeBase64 = true;
-                oEventArgs.Split();
+                Spliter oEventOpts = new Spliter(_UID02804BV.ZZEventOpts);
+                oEventOpts.Separator = '|';
+                oEventOpts.Separatorb = '=';
+                oEventOpts.DecodeBase64 = true;
+                oEventOpts.Split();
 
-                oSource.DO_DT = oEventArgs["DO_DT"];
+                oSource.DO_DT = oEventOpts["DO_DT"];
             }
 			else if (cDefined_Code == "ACTIVETAB")
 			{
@@ -316,7 +316,6 @@ namespace Ixlelin.UserPanel
         {
             _UID02804BV.OnInit(objHttpContext);
 
-            DbName = _UID02804BV.DbName;
             DbName = _UID02804BV.DbName;
 
             ZZEventArgs = _UID02804BV.ZZEventArgs;
