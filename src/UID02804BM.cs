@@ -371,16 +371,14 @@ namespace Ixlelin.UserPanel
             objZZCOLUMN.Trans = this.Trans;
 
             string _pkData;
-            AttributeMapping objMapping;
             object objCellData;
             for (; !objQueryRows.EOF; )
             {
                 _pkData = "";
                 objWxf.AddNew();
                 int _ColIdx = 0;
-                foreach (AttributeMapping objMapping2 in objZZQLite.AttributeMappings)
+                foreach (AttributeMapping objMapping in objZZQLite.AttributeMappings)
                 {
-                    objMapping = objMapping2;
                     objCellData = objQueryRows[_ColIdx];
                     objWxf[objMapping.Name] = objCellData;
                     objZZCOLUMN.getDefault(objMapping.TableName, objMapping.ColumnName);
