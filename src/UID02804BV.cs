@@ -42,7 +42,7 @@ namespace Ixlelin.UserPanel
 		private Ixlelin.Framework.UI.WebCaption objDORDTLM_USTAGE_CODE = new Ixlelin.Framework.UI.WebCaption();
 		private Ixlelin.Framework.UI.WebHideBox objDATA_VFS_UXDIR_CODE = new Ixlelin.Framework.UI.WebHideBox();
 		private Ixlelin.Framework.UI.WebCaption objDORDTLM_XUID_CODE = new Ixlelin.Framework.UI.WebCaption();
-		private List<AComponent> _ZZCDFElect = new List<AComponent>();
+		private List<AComponent> _ZZCDFComponents = new List<AComponent>();
   
         public List<LogisticException> Exceptions = new List<LogisticException>();
         #endregion
@@ -618,9 +618,9 @@ namespace Ixlelin.UserPanel
                 oComponent.NEW_LINE = true;
                 oComponent.NEW_CELL = true;
                 oComponent.LINE_REVEAL = false; //该栏位是否换行
-                // The created controls are kept in _ZZCDFElect as well as on the form, so they can
-                // be reached after setup.
-                _ZZCDFElect.Add(oComponent);
+                // The created controls are kept in _ZZCDFComponents as well as on the form, so they
+                // can be reached after setup.
+                _ZZCDFComponents.Add(oComponent);
                 oXForm.AddObject(oComponent);
             }
 			
